@@ -1,10 +1,13 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace SystemPluginCreator
 {
     public static class Program
     {
+        public static LogCreator Log = new LogCreator(Path.Combine(Application.StartupPath, "SystemPluginCreator.log"));
+
         [STAThread]
         static void Main()
         {

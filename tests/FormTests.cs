@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
@@ -49,6 +51,34 @@ namespace SystemPluginCreator.Tests
             {
                 Thread.CurrentThread.CurrentCulture = before;
             }
+        }
+
+        [Fact]
+        public void Form1DeletesAndSavesTheSelectedSystemAndLogsBoth()
+        {
+            string logPath = RulesTests.NewLogPath();
+            Program.Log = new LogCreator(logPath);
+            ValueDict.ChildSets.Clear();
+            ValueDict.AddChildSet("Sol.py", RulesTests.MakeSet("Sol", "Sol.py"));
+            ValueDict.AddChildSet("Vulcan.py", RulesTests.MakeSet("Vulcan", "Vulcan.py"));
+            Form1 form = new Form1();
+            form.Show();
+            form.FillList();
+            form.SystemList.SelectedItem = null;
+            form.DeleteButton.PerformClick();
+            Assert.Equal(2, ValueDict.ChildSets.Count);
+
+            form.SystemList.SelectedItem = "Sol.py";
+            form.DeleteButton.PerformClick();
+            Assert.Equal(new object[] { "Vulcan.py" }, form.SystemList.Items.Cast<object>());
+            string plugin = Path.ChangeExtension(logPath, ".py");
+            form.SavePlugin(ValueDict.ChildSets["Vulcan.py"], plugin);
+            Assert.Equal(ValueDict.ChildSets["Vulcan.py"].Lines, File.ReadAllLines(plugin));
+
+            string[] log = File.ReadAllLines(logPath);
+            Assert.Contains("#>>>Deleted system Sol (Sol.py)", log);
+            Assert.Contains("#>>>Saved system Vulcan (Vulcan.py) to " + plugin, log);
+            form.Dispose();
         }
     }
 }
