@@ -69,18 +69,8 @@ namespace SystemPluginCreator
             ShipNamesBox.Height = 120;
             AddInput("NativeShipNames", ShipNamesBox, 10, 220, 110);
 
-            Radiations = new NumericUpDown[RadiationKeys.Length];
-            for (int i = 0; i < RadiationKeys.Length; i++)
-            {
-                Radiations[i] = new NumericUpDown();
-                AddLevel(RadiationKeys[i], Radiations[i], 280, 10 + i * 27);
-            }
-            Particles = new NumericUpDown[ParticleKeys.Length];
-            for (int i = 0; i < ParticleKeys.Length; i++)
-            {
-                Particles[i] = new NumericUpDown();
-                AddLevel(ParticleKeys[i], Particles[i], 520, 10 + i * 27);
-            }
+            Radiations = AddLevels(RadiationKeys, 280);
+            Particles = AddLevels(ParticleKeys, 520);
 
             CreateButton = new Button();
             CreateButton.Text = "Create";
@@ -107,13 +97,22 @@ namespace SystemPluginCreator
             Controls.Add(input);
         }
 
-        private void AddLevel(string key, NumericUpDown level, int x, int y)
+        /// <summary>
+        /// One column of inputs from 0.1 to 10.0, one a key, in the order of the keys.
+        /// </summary>
+        private NumericUpDown[] AddLevels(string[] keys, int x)
         {
-            level.Maximum = 10.0m;
-            level.Minimum = 0.1m;
-            level.Increment = 0.1m;
-            level.DecimalPlaces = 1;
-            AddInput(key, level, x, y, 70);
+            NumericUpDown[] levels = new NumericUpDown[keys.Length];
+            for (int i = 0; i < keys.Length; i++)
+            {
+                levels[i] = new NumericUpDown();
+                levels[i].Maximum = 10.0m;
+                levels[i].Minimum = 0.1m;
+                levels[i].Increment = 0.1m;
+                levels[i].DecimalPlaces = 1;
+                AddInput(keys[i], levels[i], x, 10 + i * 27, 70);
+            }
+            return levels;
         }
 
         private void CreateButton_Click(object sender, EventArgs e)
