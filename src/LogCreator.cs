@@ -211,9 +211,9 @@ namespace SystemPluginCreator
                 open.WriteLine("Exception: " + e.ToString());
                 open.WriteLine("Message: " + e.Message);
                 open.WriteLine("Source: " + e.Source);
-                // TargetSite is null for an exception that was created but never thrown, so this
-                // line then throws and the file is not closed.
-                open.WriteLine("MethodName: " + e.TargetSite.Name);
+                // TargetSite is null for an exception that was created but never thrown, so the
+                // method name is then left empty.
+                open.WriteLine("MethodName: " + e.TargetSite?.Name);
                 open.WriteLine("StackTrace: " + e.StackTrace);
                 open.WriteLine("<--------------- END EXCEPTION --------------->");
                 open.WriteLine("< ------------------------------------------- >");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace SystemPluginCreator
@@ -104,19 +105,18 @@ namespace SystemPluginCreator
                 L.Add("");
                 L.Add("##########  GENERAL SYSTEM INFORMATION  ##########");
                 L.Add("");
-                // Values are wrapped in double quotes without escaping, so a quote inside Name,
-                // AltName, the script file or the description ends the string early in the plugin
-                // text.
-                L.Add("Name = \"" + this.Name + "\"");
-                L.Add("AltName = \"" + this.AltName + "\"");
-                L.Add("ScriptFile = \"" + this.SystemScript + "\"");
-                // Economy, Strategic and Defence are written directly from decimal, with the
-                // current culture's formatting. The radiation and particle values instead go
-                // through Form2.GetFloatFromValue.
-                L.Add("Economy = " + Economy);
-                L.Add("StrategicValue = " + Strategic);
-                L.Add("DefaultDefence = " + Defence);
-                L.Add("Description = \"" + Descript + "\"");
+                // Texts are written as Python string literals, so a quote or backslash inside Name,
+                // AltName, the script file, the description or a ship name is escaped.
+                L.Add("Name = " + Quote(this.Name));
+                L.Add("AltName = " + Quote(this.AltName));
+                L.Add("ScriptFile = " + Quote(this.SystemScript));
+                // Economy, Strategic and Defence are written as they are, with a '.' whatever the
+                // current culture. The radiation and particle values instead go through
+                // Form2.GetFloatFromValue.
+                L.Add("Economy = " + Economy.ToString(CultureInfo.InvariantCulture));
+                L.Add("StrategicValue = " + Strategic.ToString(CultureInfo.InvariantCulture));
+                L.Add("DefaultDefence = " + Defence.ToString(CultureInfo.InvariantCulture));
+                L.Add("Description = " + Quote(Descript));
                 // Writes the bare identifier Description rather than a quoted string.
                 L.Add("Biographical = Description");
                 String nativeShips = "";
@@ -125,7 +125,7 @@ namespace SystemPluginCreator
                     // Every name, including the last, is followed by ", ", so two names render as
                     // ["a", "b", ] with a trailing separator. A null NativeShipNames array throws
                     // here when Lines is read, not when the SetInfo is built.
-                    nativeShips = nativeShips + "\"" + string1 + "\"" + ", ";
+                    nativeShips = nativeShips + Quote(string1) + ", ";
                 }
                 L.Add("NativeShipNames = " + "[" + nativeShips + "]");
                 L.Add("");
@@ -170,6 +170,11 @@ namespace SystemPluginCreator
 
                 return L;
             }
+        }
+
+        private static string Quote(string text)
+        {
+            return "\"" + ("" + text).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         /// <summary>

@@ -21,6 +21,7 @@ namespace SystemPluginCreator.Tests
             form.Show();
             form.NameBox.Text = "Vulcan";
             form.ScriptFileBox.Text = "Vulcan.py";
+            form.DescriptionBox.Text = "Home of the \"forge\" at C:\\";
             form.ShipNamesBox.Text = "Alpha\r\nBeta\r\n";
             form.Radiations[0].Value = 2.5m;
             form.Particles[11].Value = 7m;
@@ -30,6 +31,7 @@ namespace SystemPluginCreator.Tests
             List<string> lines = ValueDict.ChildSets["Vulcan.py"].Lines;
             Assert.Same(ValueDict.lastCreatedSet, ValueDict.ChildSets["Vulcan.py"]);
             Assert.Contains("Name = \"Vulcan\"", lines);
+            Assert.Contains("Description = \"Home of the \\\"forge\\\" at C:\\\\\"", lines);
             Assert.Contains("NativeShipNames = [\"Alpha\", \"Beta\", ]", lines);
             Assert.Contains("ChronitonRadiation = 2.5", lines);
             Assert.Contains("Verterons = 7.0", lines);
@@ -37,7 +39,7 @@ namespace SystemPluginCreator.Tests
         }
 
         [Fact]
-        public void GetFloatFromValueWritesAPythonFloatUnderACommaCulture()
+        public void PluginNumbersAreWrittenWithADotUnderACommaCulture()
         {
             CultureInfo before = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -46,6 +48,9 @@ namespace SystemPluginCreator.Tests
                 Assert.Equal("5.0", Form2.GetFloatFromValue(5m));
                 Assert.Equal("0.1", Form2.GetFloatFromValue(0.1m));
                 Assert.Equal("2.5", Form2.GetFloatFromValue(2.5m));
+                SetInfo set = RulesTests.MakeSet("Sol", "Sol.py");
+                set.Economy = 2.5m;
+                Assert.Contains("Economy = 2.5", set.Lines);
             }
             finally
             {
