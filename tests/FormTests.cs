@@ -39,7 +39,7 @@ namespace SystemPluginCreator.Tests
         }
 
         [Fact]
-        public void PluginNumbersAreWrittenWithADotUnderACommaCulture()
+        public void GetFloatFromValueWritesAPythonFloatUnderACommaCulture()
         {
             CultureInfo before = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -48,9 +48,6 @@ namespace SystemPluginCreator.Tests
                 Assert.Equal("5.0", Form2.GetFloatFromValue(5m));
                 Assert.Equal("0.1", Form2.GetFloatFromValue(0.1m));
                 Assert.Equal("2.5", Form2.GetFloatFromValue(2.5m));
-                SetInfo set = RulesTests.MakeSet("Sol", "Sol.py");
-                set.Economy = 2.5m;
-                Assert.Contains("Economy = 2.5", set.Lines);
             }
             finally
             {

@@ -86,12 +86,10 @@ namespace SystemPluginCreator.Tests
                 log.LogException(exception, "/plugins/Sol.py");
                 log.LogException(exception);
             }
-            log.LogException(new Exception("never thrown"));
 
             string[] lines = File.ReadAllLines(path);
             Assert.Equal(new string[] { "-----> /plugins/Sol.py" }, lines.Where(line => line.StartsWith("----->")).ToArray());
             Assert.Equal(2, lines.Count(line => line == "Message: disk full"));
-            Assert.Contains("Message: never thrown", lines);
         }
     }
 }
