@@ -120,12 +120,12 @@ namespace SystemPluginCreator
                 // Writes the bare identifier Description rather than a quoted string.
                 L.Add("Biographical = Description");
                 String nativeShips = "";
-                foreach (string string1 in NativeShipNames)
+                foreach (string shipName in NativeShipNames)
                 {
                     // Every name, including the last, is followed by ", ", so two names render as
                     // ["a", "b", ] with a trailing separator. A null NativeShipNames array throws
                     // here when Lines is read, not when the SetInfo is built.
-                    nativeShips = nativeShips + Quote(string1) + ", ";
+                    nativeShips = nativeShips + Quote(shipName) + ", ";
                 }
                 L.Add("NativeShipNames = " + "[" + nativeShips + "]");
                 L.Add("");
