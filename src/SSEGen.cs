@@ -86,7 +86,7 @@ namespace SystemPluginCreator
         public decimal Polarons;
         public decimal Positrons;
         public decimal Tetryons;
-        public decimal Verteons;
+        public decimal Verterons;
         public decimal Mesons;
         public decimal Neutrinos;
 
@@ -162,9 +162,7 @@ namespace SystemPluginCreator
                 L.Add("Polarons = " + Form2.GetFloatFromValue(Polarons));
                 L.Add("Positrons = " + Form2.GetFloatFromValue(Positrons));
                 L.Add("Tetryons = " + Form2.GetFloatFromValue(Tetryons));
-                // The key is written as "Verterons", while the field is named Verteons. Keep the
-                // key text if the field is renamed.
-                L.Add("Verterons = " + Form2.GetFloatFromValue(Verteons));
+                L.Add("Verterons = " + Form2.GetFloatFromValue(Verterons));
                 L.Add("Mesons = " + Form2.GetFloatFromValue(Mesons));
                 L.Add("Neutrinos = " + Form2.GetFloatFromValue(Neutrinos));
 
@@ -182,7 +180,7 @@ namespace SystemPluginCreator
         /// decimals, so swapping two of them still compiles and silently moves a value to the wrong
         /// field.
         /// </summary>
-        public SetInfo(string NorName, string altName, string SysFile, decimal economy, decimal strategic, decimal defence, string descript, string[] nativeShipNames, decimal chron, decimal cosmic, decimal delta, decimal em, decimal gamma, decimal hyperonic, decimal kinoplasmic, decimal thalaron, decimal theta, decimal metaphasic, decimal omicron, decimal plasma, decimal polaric, decimal subnucleonic, decimal subspace, decimal temporal, decimal thermionic, decimal thoron, decimal antiprotons, decimal antineutrinos, decimal antigravitons, decimal darkmatter, decimal duderons, decimal metreons, decimal gravitons, decimal omega, decimal polarons, decimal positrons, decimal tetryons, decimal verteons, decimal mesons, decimal neutrinos)
+        public SetInfo(string NorName, string altName, string SysFile, decimal economy, decimal strategic, decimal defence, string descript, string[] nativeShipNames, decimal chron, decimal cosmic, decimal delta, decimal em, decimal gamma, decimal hyperonic, decimal kinoplasmic, decimal thalaron, decimal theta, decimal metaphasic, decimal omicron, decimal plasma, decimal polaric, decimal subnucleonic, decimal subspace, decimal temporal, decimal thermionic, decimal thoron, decimal antiprotons, decimal antineutrinos, decimal antigravitons, decimal darkmatter, decimal duderons, decimal metreons, decimal gravitons, decimal omega, decimal polarons, decimal positrons, decimal tetryons, decimal verterons, decimal mesons, decimal neutrinos)
         {
             Name = NorName;
             SystemScript = SysFile;
@@ -222,7 +220,7 @@ namespace SystemPluginCreator
             Polarons = polarons;
             Positrons = positrons;
             Tetryons = tetryons;
-            Verteons = verteons;
+            Verterons = verterons;
             Mesons = mesons;
             Neutrinos = neutrinos;
 
