@@ -180,9 +180,9 @@ namespace SystemPluginCreator
         /// decimals, so swapping two of them still compiles and silently moves a value to the wrong
         /// field.
         /// </summary>
-        public SetInfo(string NorName, string altName, string SysFile, decimal economy, decimal strategic, decimal defence, string descript, string[] nativeShipNames, decimal chron, decimal cosmic, decimal delta, decimal em, decimal gamma, decimal hyperonic, decimal kinoplasmic, decimal thalaron, decimal theta, decimal metaphasic, decimal omicron, decimal plasma, decimal polaric, decimal subnucleonic, decimal subspace, decimal temporal, decimal thermionic, decimal thoron, decimal antiprotons, decimal antineutrinos, decimal antigravitons, decimal darkmatter, decimal duderons, decimal metreons, decimal gravitons, decimal omega, decimal polarons, decimal positrons, decimal tetryons, decimal verterons, decimal mesons, decimal neutrinos)
+        public SetInfo(string name, string altName, string SysFile, decimal economy, decimal strategic, decimal defence, string descript, string[] nativeShipNames, decimal chron, decimal cosmic, decimal delta, decimal em, decimal gamma, decimal hyperonic, decimal kinoplasmic, decimal thalaron, decimal theta, decimal metaphasic, decimal omicron, decimal plasma, decimal polaric, decimal subnucleonic, decimal subspace, decimal temporal, decimal thermionic, decimal thoron, decimal antiprotons, decimal antineutrinos, decimal antigravitons, decimal darkmatter, decimal duderons, decimal metreons, decimal gravitons, decimal omega, decimal polarons, decimal positrons, decimal tetryons, decimal verterons, decimal mesons, decimal neutrinos)
         {
-            Name = NorName;
+            Name = name;
             SystemScript = SysFile;
             AltName = altName;
             Economy = economy;
